@@ -1,0 +1,90 @@
+using System.Diagnostics;
+using System.Linq;
+using System.Threading.Tasks;
+using RenriRel.DataAccess.Handlers;
+using RenriRel.Shared.Models;
+using RenriRel.Web.Config;
+using RenriRel.Web.ViewModelFactories;
+using RenriRel.Web.ViewModels;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+
+namespace RenriRel.Web.Controllers
+{
+    public class HomeController : Controller
+    {
+        private readonly ITypeFastViewModelFactory _typeFastViewModelFactory;
+        private readonly ITypeFastHighscoreViewModelFactory _typeFastHighscoreViewModelFactory;
+        private readonly IDataHandler _dataHandler;
+
+        public HomeController(ITypeFastViewModelFactory typeFastViewModelFactory, ITypeFastHighscoreViewModelFactory typeFastHighscoreViewModelFactory, IDataHandler dataHandler)
+        {
+            _typeFastViewModelFactory = typeFastViewModelFactory;
+            _typeFastHighscoreViewModelFactory = typeFastHighscoreViewModelFactory;
+            _dataHandler = dataHandler;
+        }
+
+        public IActionResult Index()
+        {
+            var vm = _typeFastViewModelFactory.Create();
+
+            Cache.WordsCounter = 0;
+
+            Cache.WordList = vm.WordList.ToList();
+
+            return View(vm);
+        }
+
+        [HttpGet]
+        public IActionResult ValidateWord(string wordInput)
+        {
+            if (Cache.WordsCounter == 0)
+            {
+                Cache.StartTime = System.DateTime.Now;
+                Cache.CorrectWordsCounter = 0;
+            }
+
+            Cache.WordsCounter++;
+
+            if (Cache.StartTime.AddSeconds(60) > System.DateTime.Now)
+            {
+                if (Cache.WordList.First() == wordInput) Cache.CorrectWordsCounter++;
+                Cache.WordList.RemoveAt(0);
+            }
+
+            return Json(new { data = Cache.CorrectWordsCounter });
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> SubmitScore(string name, string email)
+        {
+            try
+            {
+                await this._dataHandler.UpdateScoreAsync(new HighscoreEntryModel
+                {
+                    Name = name,
+                    Email = email,
+                    NrOfCorrectWords = Cache.CorrectWordsCounter,
+                    NrOfTotalWords = Cache.WordsCounter
+                });
+                return Json(new { data = $"Score registered for {name}" });
+            }
+            catch (System.Exception e)
+            {
+                System.Console.WriteLine(e);
+                return Json(new { data = $"Failed to update db for {name}" });
+            }
+        }
+
+        public async Task<IActionResult> GetHighscoreModal()
+        {
+            var vm = await _typeFastHighscoreViewModelFactory.Create();
+            return PartialView("_HighscoreModal", vm);
+        }
+
+        public IActionResult Error()
+        {
+            return View(new ErrorViewModel { RequestId = Activity.Current?.Id ?? HttpContext.TraceIdentifier });
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using RenriRel.Shared.Models;
+
+namespace RenriRel.Web.ViewModels
+{
+    public class TypeFastHighscoreViewModel
+    {
+        public List<HighscoreEntryModel> HighscoreEntries;
+    }
+}
