@@ -24,7 +24,7 @@ namespace RenriRel.Web
         public IServiceProvider ConfigureServices(IServiceCollection services)
         {
             services.AddDbContext<RenriRelDatabaseContext>(options => options.UseSqlServer(Configuration.GetConnectionString(nameof(RenriRelDatabaseContext))));
-            services.AddMvc();
+            services.AddMvc(options => options.EnableEndpointRouting = false);
             services.Configure<AppSettings>(Configuration);
             services.AddOptions();
 
