@@ -37,16 +37,22 @@ namespace RenriRel.Tests
             Assert.Equal(new[] { "B", "C" }, top.Select(e => e.Name));
         }
 
+        private (string, int, int) StoredEntry()
+        {
+            var entry = _db.HighscoreEntries.AsNoTracking().Single();
+            return (entry.Name, entry.NrOfCorrectWords, entry.NrOfTotalWords);
+        }
+
         [Fact]
         public async Task SameEmailIsUpdatedOnlyByABetterGame()
         {
             await _handler.UpdateScoreAsync(Entry("A", "same@example.com", 5));
             await _handler.UpdateScoreAsync(Entry("Worse", "same@example.com", 3));
             await _handler.UpdateScoreAsync(Entry("Equal", "same@example.com", 5));
-            Assert.Equal(("A", 5, 6), _db.HighscoreEntries.AsNoTracking().Select(e => ValueTuple.Create(e.Name, e.NrOfCorrectWords, e.NrOfTotalWords)).Single());
+            Assert.Equal(("A", 5, 6), StoredEntry());
 
             await _handler.UpdateScoreAsync(Entry("Better", "same@example.com", 8));
-            Assert.Equal(("Better", 8, 9), _db.HighscoreEntries.AsNoTracking().Select(e => ValueTuple.Create(e.Name, e.NrOfCorrectWords, e.NrOfTotalWords)).Single());
+            Assert.Equal(("Better", 8, 9), StoredEntry());
         }
 
         public void Dispose()
