@@ -25,6 +25,8 @@ namespace RenriRel.Web
         {
             services.AddDbContext<RenriRelDatabaseContext>(options => options.UseSqlServer(Configuration.GetConnectionString(nameof(RenriRelDatabaseContext))));
             services.AddMvc(options => options.EnableEndpointRouting = false);
+            services.AddDistributedMemoryCache();
+            services.AddSession();
             services.Configure<AppSettings>(Configuration);
             services.AddOptions();
 
@@ -48,6 +50,7 @@ namespace RenriRel.Web
             }
 
             app.UseStaticFiles();
+            app.UseSession();
             app.UseMvc(routes =>
             {
                 routes.MapRoute(

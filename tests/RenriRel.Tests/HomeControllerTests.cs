@@ -1,9 +1,22 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Text.Json;
 using System.Threading.Tasks;
 using RenriRel.DataAccess.Handlers;
 using RenriRel.Shared.Models;
 using RenriRel.Web.Config;
+using RenriRel.Web.Controllers;
+using RenriRel.Web.ViewModelFactories;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Session;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Options;
 using Xunit;
 
 namespace RenriRel.Tests
@@ -32,16 +45,35 @@ namespace RenriRel.Tests
         }
 
         [Fact]
-        public async Task ValidateWordCountsRightWordsAlongTheListUntilTimeIsUp()
+        public async Task ValidateWordCountsEachPlayersRightWordsAlongTheList()
         {
             await Get("/");
 
             Assert.Equal("{\"data\":1}", await Get("/Home/ValidateWord?wordInput=Sveriges"));
             Assert.Equal("{\"data\":1}", await Get("/Home/ValidateWord?wordInput=wrong"));
+            using (var otherPlayer = new HttpClient { BaseAddress = _program.Client.BaseAddress })
+            {
+                await otherPlayer.GetStringAsync("/");
+                Assert.Equal("{\"data\":1}", await otherPlayer.GetStringAsync("/Home/ValidateWord?wordInput=Sveriges"));
+            }
             Assert.Equal("{\"data\":2}", await Get("/Home/ValidateWord?wordInput=%C3%A4r"));
+        }
 
-            Cache.StartTime = Cache.StartTime.AddSeconds(-60);
-            Assert.Equal("{\"data\":2}", await Get("/Home/ValidateWord?wordInput=beskrivningen"));
+        [Fact]
+        public void ValidateWordStopsCountingWhenTimeIsUp()
+        {
+            var session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "player",
+                TimeSpan.FromMinutes(20), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            session.SetString(nameof(Cache), JsonSerializer.Serialize(new Cache
+            {
+                StartTime = DateTime.Now.AddSeconds(-60), WordsCounter = 3, CorrectWordsCounter = 2, WordList = new List<string> { "beskrivningen" }
+            }));
+            var controller = new HomeController(new TypeFastViewModelFactory(), null, null)
+            {
+                ControllerContext = new ControllerContext { HttpContext = new DefaultHttpContext { Session = session } }
+            };
+
+            Assert.Equal("{\"data\":2}", JsonSerializer.Serialize(((JsonResult)controller.ValidateWord("beskrivningen")).Value));
         }
 
         [Fact]

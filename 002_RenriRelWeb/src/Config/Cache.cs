@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 namespace RenriRel.Web.Config
 {
-    public static class Cache
+    public class Cache
     {
-        public static DateTime StartTime { get; set; }
-        public static int CorrectWordsCounter { get; set; }
-        public static int WordsCounter { get; set; }
-        public static List<string> WordList { get; set; }
+        public DateTime StartTime { get; set; }
+        public int CorrectWordsCounter { get; set; }
+        public int WordsCounter { get; set; }
+        public List<string> WordList { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 using RenriRel.DataAccess.Handlers;
 using RenriRel.Shared.Models;
@@ -16,6 +17,7 @@ namespace RenriRel.Web.Controllers
         private readonly ITypeFastViewModelFactory _typeFastViewModelFactory;
         private readonly ITypeFastHighscoreViewModelFactory _typeFastHighscoreViewModelFactory;
         private readonly IDataHandler _dataHandler;
+        private Cache _cache;
 
         public HomeController(ITypeFastViewModelFactory typeFastViewModelFactory, ITypeFastHighscoreViewModelFactory typeFastHighscoreViewModelFactory, IDataHandler dataHandler)
         {
@@ -24,6 +26,13 @@ namespace RenriRel.Web.Controllers
             _dataHandler = dataHandler;
         }
 
+        // The round of the player who sends the request, kept in the player's session.
+        private Cache Cache => _cache ??= HttpContext.Session.GetString(nameof(Cache)) is string json
+            ? JsonSerializer.Deserialize<Cache>(json)
+            : new Cache { WordList = _typeFastViewModelFactory.Create().WordList.ToList() };
+
+        private void StoreCache() => HttpContext.Session.SetString(nameof(Cache), JsonSerializer.Serialize(Cache));
+
         public IActionResult Index()
         {
             var vm = _typeFastViewModelFactory.Create();
@@ -31,6 +40,7 @@ namespace RenriRel.Web.Controllers
             Cache.WordsCounter = 0;
 
             Cache.WordList = vm.WordList.ToList();
+            StoreCache();
 
             return View(vm);
         }
@@ -51,6 +61,7 @@ namespace RenriRel.Web.Controllers
                 if (Cache.WordList.First() == wordInput) Cache.CorrectWordsCounter++;
                 Cache.WordList.RemoveAt(0);
             }
+            StoreCache();
 
             return Json(new { data = Cache.CorrectWordsCounter });
         }
